@@ -1,5 +1,4 @@
 using UnityEngine;
-using Bass3Define;
 
 /// <summary>
 /// Confirmation dialog that unlocks a course in exchange for coins.

@@ -1,0 +1,9 @@
+public static class BaitWindingAreaGenerate
+{
+    public enum CreateSize
+    {
+        Small,
+        Nomal,
+        Big,
+    }
+}

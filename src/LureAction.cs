@@ -1,0 +1,8 @@
+public static class LureAction
+{
+    public enum LureShapeStatus
+    {
+        Normal,
+        Big,
+    }
+}

@@ -1,0 +1,8 @@
+public static class LureInfo
+{
+    public enum RodType
+    {
+        Bait,
+        Spinning,
+    }
+}

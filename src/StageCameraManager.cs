@@ -1,0 +1,10 @@
+public static class StageCameraManager
+{
+    public enum CameraType
+    {
+        Normal,
+        CastPoint,
+        Fight,
+        Underwater,
+    }
+}
