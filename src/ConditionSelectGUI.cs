@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Bass3Define;
 using DebugUtil;
 
 
@@ -248,7 +247,9 @@ public class ConditionSelectGUI : MonoBehaviour {
     private void TextUpdate() {
         // Zero-padded to two digits, so weather 2 loads "mission/weather_02" and the sprite
         // "icon_wether_l_02".
+        m_SeasonText.setTextFileName(@"mission/season_" + mSeasonIndex.ToString("D2"), 0);
         m_WeatherText.setTextFileName(@"mission/weather_"+mWeatherIndex.ToString("D2"), 0);
+        m_WaterTempText.setTextFileName(@"mission/watertemp_" + mWaterTempIndex.ToString("D2"), 0);
         m_WeatherIcon.SetSprite("icon_wether_l_" + mWeatherIndex.ToString("D2"));
         m_TimeText.text = TimeTbl[mTimeIndex];
     }

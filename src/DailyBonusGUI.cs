@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Bass3Define;
 using System.Collections.ObjectModel;
 using UnityEngine;
 
@@ -91,6 +90,11 @@ public class DailyBonusGUI : MonoBehaviour
 
     void Start()
     {
+        for (int i = 0; i < m_ItemGetLogo.Length; i++)
+        {
+            m_ItemGetLogo[i] = m_DailyItemIcons[i].transform.Find(GetFrameName).gameObject;
+        }
+        mIsConnectNiftyBonusTime = Singleton<GameManager>.Instance.DrawLogInBonusFlag;
     }
 
     private void OKPush1()

@@ -369,12 +369,13 @@ public class FishExcelData : BaseExcelData
 	/// <summary>
 	/// min starts at Num and max at Monster, so min only moves down and max only moves up. If the
 	/// list is empty, or holds nothing above Monster, max stays Monster and min stays Num. The
-	/// returned count is always the Big list's length, whatever createSize is.
+	/// returned count is the length of the list createSize selects.
 	/// </summary>
 	public int GetMaxMinCreateSizeAndCount(FishManager.FishType fishType, BaitWindingAreaGenerate.CreateSize createSize, out SchoolChild.SizeType min, out SchoolChild.SizeType max)
 	{
 		min = SchoolChild.SizeType.Num;
 		max = SchoolChild.SizeType.Monster;
+		int count = 0;
 		switch(createSize)
 		{
 			case BaitWindingAreaGenerate.CreateSize.Small:
@@ -383,6 +384,7 @@ public class FishExcelData : BaseExcelData
 					min = (int)min > (int)m_BassFishData[(int)fishType].SmallSize[i] ? m_BassFishData[(int)fishType].SmallSize[i] : min;
 					max = (int)max < (int)m_BassFishData[(int)fishType].SmallSize[i] ? m_BassFishData[(int)fishType].SmallSize[i] : max;
 				}
+				count = m_BassFishData[(int)fishType].SmallSize.Length;
 				break;
 
 			case BaitWindingAreaGenerate.CreateSize.Nomal:
@@ -391,6 +393,7 @@ public class FishExcelData : BaseExcelData
 					min = (int)min > (int)m_BassFishData[(int)fishType].NomalSize[i] ? m_BassFishData[(int)fishType].NomalSize[i] : min;
 					max = (int)max < (int)m_BassFishData[(int)fishType].NomalSize[i] ? m_BassFishData[(int)fishType].NomalSize[i] : max;
 				}
+				count = m_BassFishData[(int)fishType].NomalSize.Length;
 				break;
 
 			case BaitWindingAreaGenerate.CreateSize.Big:
@@ -399,9 +402,10 @@ public class FishExcelData : BaseExcelData
 					min = (int)min > (int)m_BassFishData[(int)fishType].BigSize[i] ? m_BassFishData[(int)fishType].BigSize[i] : min;
 					max = (int)max < (int)m_BassFishData[(int)fishType].BigSize[i] ? m_BassFishData[(int)fishType].BigSize[i] : max;
 				}
+				count = m_BassFishData[(int)fishType].BigSize.Length;
 				break;
 		}
-		return m_BassFishData[(int)fishType].BigSize.Length;
+		return count;
 
 	}
 

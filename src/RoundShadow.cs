@@ -122,9 +122,9 @@ public class RoundShadow : MonoBehaviour
 
 
 
-                // Puts the shadow 0.02 units above the hit point height to keep it from z-fighting
-                // with the ground.
-                normalOffset.y = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform.position.y - (raycastHit.distance - 0.02f);
+                // Puts the shadow 0.02 units above the hit point height, measured down from the ray
+                // start, to keep it from z-fighting with the ground.
+                normalOffset.y = rayPos.y - (raycastHit.distance - 0.02f);
 
                 // Pulls the shadow back toward the player by a per-lure distance; the lure type
                 // indexes both offset tables, so each must have an entry for every lure.
