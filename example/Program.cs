@@ -21,7 +21,7 @@ public static class Program
         SceneBuilder.Build();
         Engine.Frame();
         Dictionary<string, string> shown = Snapshot();
-        foreach (var entry in shown.Where(e => !e.Key.EndsWith(" position") && !e.Key.EndsWith(" scale") || e.Value != "(0.00, 0.00, 0.00)" && e.Value != "(1.00, 1.00, 1.00)"))
+        foreach (var entry in shown.Where(e => !(e.Key.EndsWith(" position") && e.Value == "(0.00, 0.00, 0.00)" || e.Key.EndsWith(" scale") && e.Value == "(1.00, 1.00, 1.00)")))
         {
             Console.WriteLine(entry.Key + ": " + entry.Value);
         }

@@ -56,8 +56,6 @@ namespace UnityEngine
 
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public GameObject gameObject => this;
-
         public T AddComponent<T>() where T : Component
         {
             var component = (T)Activator.CreateInstance(typeof(T), true);
@@ -99,8 +97,6 @@ namespace UnityEngine
             }
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-
-        public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
     }
 
     public class Component : Object
@@ -195,8 +191,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) => mCoroutines.RemoveAll(c => c.Name == methodName);
 
         public void StopAllCoroutines() => mCoroutines.Clear();
-
-        public static void print(object message) => Debug.Log(message);
 
         private Coroutine Run(Coroutine coroutine)
         {
