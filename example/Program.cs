@@ -83,8 +83,8 @@ public static class Program
         if (words.Length > 2)
         {
             // the value is turned into the type the receiving method takes
-            Type type = target.GetComponents<Component>().Select(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .FirstOrDefault(m => m.Name == words[1] && m.GetParameters().Length == 1)).FirstOrDefault(m => m != null)?.GetParameters()[0].ParameterType;
+            Type type = target.GetComponents<MonoBehaviour>().Select(c => Engine.FindMethod(c.GetType(), words[1]))
+                .FirstOrDefault(m => m != null && m.GetParameters().Length == 1)?.GetParameters()[0].ParameterType;
             if (type == null)
             {
                 Console.WriteLine("no method " + words[1] + " with a value on " + words[0]);

@@ -334,7 +334,8 @@ namespace UnityEngine
             for (int i = 0; i < gameObject.transform.childCount; i++) Deactivate(gameObject.transform.GetChild(i).gameObject);
         }
 
-        internal static MethodInfo FindMethod(Type type, string name)
+        // The method SendMessage calls: the first one of that name, private ones too, taking at most one value.
+        public static MethodInfo FindMethod(Type type, string name)
         {
             for (; type != null; type = type.BaseType)
             {

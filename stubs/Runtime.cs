@@ -4,6 +4,7 @@
 // systemLanguage from LANG (ja… is Japanese, anything else English).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -71,9 +72,22 @@ namespace UnityEngine
 
     public static class Resources
     {
+        // Like Unity, an asset is read once and the same object is handed out after that.
+        private static readonly Dictionary<(string, Type), Object> sLoaded = new Dictionary<(string, Type), Object>();
+
         public static Object Load(string path) => Load<Object>(path);
 
         public static T Load<T>(string path) where T : Object
+        {
+            if (!sLoaded.TryGetValue((path, typeof(T)), out Object asset))
+            {
+                asset = Read<T>(path);
+                sLoaded[(path, typeof(T))] = asset;
+            }
+            return (T)asset;
+        }
+
+        private static T Read<T>(string path) where T : Object
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             if (typeof(T).IsAssignableFrom(typeof(TextAsset)) && File.Exists(file + ".txt"))
