@@ -15,6 +15,8 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
+    private const string Usage = "usage: <object> <message> [value] | move <object> x y z | frame [n]";
+
     public static void Main()
     {
         Application.logMessageReceived += (message, stackTrace, type) => Console.WriteLine((type == LogType.Log ? "log" : type.ToString()) + ": " + message);
@@ -37,12 +39,21 @@ public static class Program
             }
             Console.WriteLine("> " + line.Trim());
             int frames = 1;
-            if (words[0] == "frame")
+            try
             {
-                frames = words.Length > 1 ? int.Parse(words[1]) : 1;
+                if (words[0] == "frame")
+                {
+                    frames = words.Length > 1 ? int.Parse(words[1]) : 1;
+                }
+                else if (!Run(words))
+                {
+                    continue;
+                }
             }
-            else if (!Run(words))
+            catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException)
             {
+                // a typed value that does not convert
+                Console.WriteLine(Usage + "  (" + e.Message + ")");
                 continue;
             }
             for (int i = 0; i < frames; i++)
@@ -76,7 +87,7 @@ public static class Program
         target = SceneBuilder.Find(words[0]);
         if (target == null || words.Length < 2)
         {
-            Console.WriteLine("usage: <object> <message> [value] | move <object> x y z | frame [n]  (no object '" + words[0] + "')");
+            Console.WriteLine(Usage + "  (no object '" + words[0] + "')");
             return false;
         }
         object value = null;

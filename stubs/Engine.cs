@@ -77,7 +77,8 @@ namespace UnityEngine
             if (was && !activeInHierarchy) Engine.Deactivate(this);
         }
 
-        // Calls the named method, private ones too, on each MonoBehaviour of this object.
+        // Calls the named method, private ones too, on each MonoBehaviour of this object; one that
+        // returns IEnumerator is started as a coroutine on that behaviour.
         public void SendMessage(string methodName, object value = null)
         {
             bool received = false;
@@ -87,13 +88,9 @@ namespace UnityEngine
                 if (method == null) continue;
                 received = true;
                 ParameterInfo[] parameters = method.GetParameters();
-                if (parameters.Length == 0)
-                {
-                    Engine.Call(behaviour, method, null);
-                    continue;
-                }
-                Type type = parameters[0].ParameterType;
-                Engine.Call(behaviour, method, new[] { value ?? (type.IsValueType ? Activator.CreateInstance(type) : null) });
+                Type type = parameters.Length == 0 ? null : parameters[0].ParameterType;
+                object[] args = type == null ? null : new[] { value ?? (type.IsValueType ? Activator.CreateInstance(type) : null) };
+                if (Engine.Call(behaviour, method, args) is IEnumerator routine) behaviour.StartCoroutine(routine);
             }
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }

@@ -28,6 +28,20 @@ public class FishingSceneTests : SceneTest
         Animator animator = Get<Animator>("Player/PlayerModel");
         BassLure lure = Get<BassLure>("LureRoot");
 
+        // The loop's swing: the animation event's message starts the coroutine, which swings after a
+        // one-second wait (30 frames, and the one it resumes in), front first, then back.
+        Send("Player/PlayerModel", "StateCastLoop");
+        for (int swing = 0; swing < 2; swing++)
+        {
+            Send("Player/PlayerModel", "AnimationCastingChage");
+            Assert.False(animator.GetBool(swing == 0 ? "IsCastFront" : "IsCastBack"));
+            for (int frame = 0; frame < 31; frame++)
+            {
+                Engine.Frame();
+            }
+            Assert.Equal((swing == 0, swing == 1), (animator.GetBool("IsCastFront"), animator.GetBool("IsCastBack")));
+        }
+
         Send("Player/PlayerModel", "StateCastHold");
         Assert.True(animator.GetBool("IsCast"));
         Assert.Equal(BassLure.CastPhase.Hold, lure.Phase);
