@@ -80,6 +80,13 @@ public class PlayerModel : MonoBehaviour
             // Parameter names must match the Animator controller exactly, spelling included; a
             // mismatched name is ignored by Unity with a warning, not an error.
             m_Animator[i].SetBool("IsRitriave", false);
+            m_Animator[i].SetBool("IsStandRitriave", false);
+            m_Animator[i].SetBool("FlgRitriaveF", false);
+            m_Animator[i].SetBool("FlgRitriaveL", false);
+            m_Animator[i].SetBool("FlgRitriaveR", false);
+            m_Animator[i].SetBool("FlgRitriaveFU", false);
+            m_Animator[i].SetBool("FlgRitriaveLU", false);
+            m_Animator[i].SetBool("FlgRitriaveRU", false);
 
             if(isForcePlay)
             {

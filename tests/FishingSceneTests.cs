@@ -52,6 +52,7 @@ public class FishingSceneTests : SceneTest
         Send("Player/PlayerModel", "AnimatorReceiveLureMove");
         Assert.Equal(BassLure.CastPhase.Released, lure.Phase);
 
+        Send("Player/PlayerModel", "StateWaitRitriave");
         string[] flags = { "FlgRitriaveF", "FlgRitriaveL", "FlgRitriaveR", "FlgRitriaveFU", "FlgRitriaveLU", "FlgRitriaveRU" };
         for (int i = 0; i < flags.Length; i++)
         {
@@ -61,6 +62,7 @@ public class FishingSceneTests : SceneTest
 
         Send("Player/PlayerModel", "StateWait", true);
         Assert.False(animator.GetBool("IsCast") || animator.GetBool("IsCastThrow"));
+        Assert.Empty(flags.Append("IsStandRitriave").Where(animator.GetBool));
         Assert.Equal("Wait", animator.StateName);
         Assert.Equal(BassLure.CastPhase.Rest, lure.Phase);
     }
