@@ -377,7 +377,7 @@ public class ConditionSelectGUI : MonoBehaviour {
         {
             // A fish id of 32 or above marks an empty ranking slot, which shows the no-data text
             // instead of the fish.
-            bool isViewableData = ((int)Singleton<GameManager>.Instance.PlayerData.StageFishRanks[(int)Singleton<GameManager>.Instance.getCourseType()].FishSizeRankingList[j].Fish < 32);
+            bool isViewableData = (Singleton<GameManager>.Instance.PlayerData.StageFishRanks[(int)Singleton<GameManager>.Instance.getCourseType()].FishSizeRankingList[j].Fish < FishManager.FishType.Nothing);
 
             m_FishInfo[j].m_FishName.gameObject.SetActive(isViewableData);
             m_FishInfo[j].m_FishSprite.gameObject.SetActive(isViewableData);

@@ -381,8 +381,8 @@ public class FishExcelData : BaseExcelData
 			case BaitWindingAreaGenerate.CreateSize.Small:
 				for(int i = 0; i < m_BassFishData[(int)fishType].SmallSize.Length; i++)
 				{
-					min = (int)min > (int)m_BassFishData[(int)fishType].SmallSize[i] ? m_BassFishData[(int)fishType].SmallSize[i] : min;
-					max = (int)max < (int)m_BassFishData[(int)fishType].SmallSize[i] ? m_BassFishData[(int)fishType].SmallSize[i] : max;
+					min = min > m_BassFishData[(int)fishType].SmallSize[i] ? m_BassFishData[(int)fishType].SmallSize[i] : min;
+					max = max < m_BassFishData[(int)fishType].SmallSize[i] ? m_BassFishData[(int)fishType].SmallSize[i] : max;
 				}
 				count = m_BassFishData[(int)fishType].SmallSize.Length;
 				break;
@@ -390,8 +390,8 @@ public class FishExcelData : BaseExcelData
 			case BaitWindingAreaGenerate.CreateSize.Nomal:
 				for(int i = 0; i < m_BassFishData[(int)fishType].NomalSize.Length; i++)
 				{
-					min = (int)min > (int)m_BassFishData[(int)fishType].NomalSize[i] ? m_BassFishData[(int)fishType].NomalSize[i] : min;
-					max = (int)max < (int)m_BassFishData[(int)fishType].NomalSize[i] ? m_BassFishData[(int)fishType].NomalSize[i] : max;
+					min = min > m_BassFishData[(int)fishType].NomalSize[i] ? m_BassFishData[(int)fishType].NomalSize[i] : min;
+					max = max < m_BassFishData[(int)fishType].NomalSize[i] ? m_BassFishData[(int)fishType].NomalSize[i] : max;
 				}
 				count = m_BassFishData[(int)fishType].NomalSize.Length;
 				break;
@@ -399,8 +399,8 @@ public class FishExcelData : BaseExcelData
 			case BaitWindingAreaGenerate.CreateSize.Big:
 				for(int i = 0; i < m_BassFishData[(int)fishType].BigSize.Length; i++)
 				{
-					min = (int)min > (int)m_BassFishData[(int)fishType].BigSize[i] ? m_BassFishData[(int)fishType].BigSize[i] : min;
-					max = (int)max < (int)m_BassFishData[(int)fishType].BigSize[i] ? m_BassFishData[(int)fishType].BigSize[i] : max;
+					min = min > m_BassFishData[(int)fishType].BigSize[i] ? m_BassFishData[(int)fishType].BigSize[i] : min;
+					max = max < m_BassFishData[(int)fishType].BigSize[i] ? m_BassFishData[(int)fishType].BigSize[i] : max;
 				}
 				count = m_BassFishData[(int)fishType].BigSize.Length;
 				break;
