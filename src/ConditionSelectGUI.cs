@@ -285,16 +285,16 @@ public class ConditionSelectGUI : MonoBehaviour {
     private void SeasonLeftPress() {
         Singleton<SoundManager>.Instance.PlaySE("seButton");
         mSeasonIndex--;
-        if (mSeasonIndex < 0) {
-            mSeasonIndex = 3;
+        if (mSeasonIndex < (int)GameManager.Season.Spring) {
+            mSeasonIndex = (int)GameManager.Season.Winter;
         }
     }
 
     private void SeasonRightPress() {
         Singleton<SoundManager>.Instance.PlaySE("seButton");
         mSeasonIndex++;
-        if (mSeasonIndex > 3) {
-            mSeasonIndex = 0;
+        if (mSeasonIndex > (int)GameManager.Season.Winter) {
+            mSeasonIndex = (int)GameManager.Season.Spring;
         }
     }
 

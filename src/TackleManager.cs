@@ -40,7 +40,7 @@ public class TackleManager : Singleton<TackleManager>
     /// </summary>
     [SerializeField]
     [Header("ロッドテクスチャ")]
-    private Texture[] m_RodTexture = new Texture[10];
+    private Texture[] m_RodTexture = new Texture[(int)TackleType.Num];
 
     private SkinnedMeshRenderer mRodRender;
 
