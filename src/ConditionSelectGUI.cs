@@ -312,7 +312,7 @@ public class ConditionSelectGUI : MonoBehaviour {
         Singleton<SoundManager>.Instance.PlaySE("seButton");
         mWeatherIndex++;
         if (mWeatherIndex > WeatherIndexMax) {
-            mWeatherIndex = (int)GameManager.Weather.Sunny; ;
+            mWeatherIndex = (int)GameManager.Weather.Sunny;
         }
     }
 

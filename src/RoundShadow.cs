@@ -54,9 +54,7 @@ public class RoundShadow : MonoBehaviour
         // Casting from above the lure root means ground slightly above the lure is still hit.
         rayPos.y += raycastOffsetHeight;
 
-        bool isHit = false;
-
-        isHit = Physics.Raycast(rayPos, -Vector3.up, out raycastHit, Mathf.Infinity, mLayerMask);
+        bool isHit = Physics.Raycast(rayPos, -Vector3.up, out raycastHit, Mathf.Infinity, mLayerMask);
 
         int currentLureType = (int)Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure;
 
@@ -66,20 +64,11 @@ public class RoundShadow : MonoBehaviour
             if(raycastHit.distance < 2.0f)
             {
                 //地面の影の位置
-                Vector3 normalOffset = new Vector3(0, 0, 0);
-
-                normalOffset = raycastHit.point;
+                Vector3 normalOffset = raycastHit.point;
 
                 transform.localScale = Bass3Define.LureShadowOffsetScale[currentLureType];
 
                 Vector3 hitNomalDir = raycastHit.normal;
-
-                Vector3 playerPos = Singleton<PlayerManager>.Instance.Player.transform.position;
-                Vector3 summaryPos = Singleton<PlayerManager>.Instance.SummaryLure.transform.position;
-
-                // These flattened copies are not used below; rayDir is built from the unflattened
-                // positions.
-                playerPos.y = summaryPos.y = 0;
 
                 Vector3 rayDir = Singleton<PlayerManager>.Instance.SummaryLure.transform.position - Singleton<PlayerManager>.Instance.Player.transform.position;
 
