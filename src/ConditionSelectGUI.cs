@@ -235,11 +235,11 @@ public class ConditionSelectGUI : MonoBehaviour {
         int stageIndex = (int)Singleton<GameManager>.Instance.getCourseType();// ステージのinit位置を取得
         // Range(int, int) excludes the maximum, so this yields 0..8, one of nine start points;
         // every course table needs at least nine positions and rotations.
-        int randam = UnityEngine.Random.Range(0, 9);// 9箇所に分けて釣れやすくランダムなどの都合で任意の場所から始める
+        int startPointIndex = UnityEngine.Random.Range(0, 9);// 9箇所に分けて釣れやすくランダムなどの都合で任意の場所から始める
         freeFishingInfo.initPosition
-            = m_FreeFishingTransInfoTbl.getFreeFishingTransInfo(stageIndex).initPosition[randam];
+            = m_FreeFishingTransInfoTbl.getFreeFishingTransInfo(stageIndex).initPosition[startPointIndex];
         freeFishingInfo.initRotation
-            = m_FreeFishingTransInfoTbl.getFreeFishingTransInfo(stageIndex).initRotation[randam];
+            = m_FreeFishingTransInfoTbl.getFreeFishingTransInfo(stageIndex).initRotation[startPointIndex];
         Singleton<GameManager>.Instance.SetFreeFishingInfo(freeFishingInfo);
     }
 

@@ -35,7 +35,7 @@ public class DailyBonusGUI : MonoBehaviour
 	private int m_ItemGetNum;
 
     private string textName;
-    private TextAsset Ttext;
+    private TextAsset itemNameText;
 
     // 読み込むパスのファイル言語ファイル
     readonly ReadOnlyCollection<string> LanguageName =
@@ -192,8 +192,8 @@ public class DailyBonusGUI : MonoBehaviour
 			//言語チェックしてパスをロードする
             textName = LanguageName[LanguageManager.Instance.inLanguage == SystemLanguage.Japanese ? 0 : 1] + m_ItemType[bonusNum].ToString("D2");
             // Language text path plus a two-digit id, for example type 4 loads ".../item_name_04".
-            Ttext = Resources.Load(textName) as TextAsset;
-            m_ItemLog.transform.Find("Canvas/ItemText").GetComponent<UnityEngine.UI.Text>().text = Ttext.text + "       " + ItemNumNameArray[m_ItemGetNum - 1];
+            itemNameText = Resources.Load(textName) as TextAsset;
+            m_ItemLog.transform.Find("Canvas/ItemText").GetComponent<UnityEngine.UI.Text>().text = itemNameText.text + "       " + ItemNumNameArray[m_ItemGetNum - 1];
 			
             m_TodayItemIcon.transform.Find(CoinIconName).gameObject.SetActive(false);
             m_TodayItemIcon.transform.Find(ItemIconName).GetComponent<tk2dSprite>().SetSprite(ItemIconSpriteName + m_ItemType[bonusNum].ToString("D2"));

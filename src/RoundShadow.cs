@@ -68,28 +68,28 @@ public class RoundShadow : MonoBehaviour
 
                 transform.localScale = Bass3Define.LureShadowOffsetScale[currentLureType];
 
-                Vector3 hitNomalDir = raycastHit.normal;
+                Vector3 hitNormalDir = raycastHit.normal;
 
                 Vector3 rayDir = Singleton<PlayerManager>.Instance.SummaryLure.transform.position - Singleton<PlayerManager>.Instance.Player.transform.position;
 
-                rayDir.y = hitNomalDir.y;
+                rayDir.y = hitNormalDir.y;
 
                 // Vector3.Normalize returns a new vector, so these calls leave their arguments
                 // unchanged.
-                Vector3.Normalize(hitNomalDir);
+                Vector3.Normalize(hitNormalDir);
                 Vector3.Normalize(rayDir);
 
-                Vector3 crossA = Vector3.Cross(hitNomalDir, rayDir);
+                Vector3 crossA = Vector3.Cross(hitNormalDir, rayDir);
                 Vector3.Normalize(crossA);
 
-                Vector3 crossB = Vector3.Cross(hitNomalDir, crossA);
+                Vector3 crossB = Vector3.Cross(hitNormalDir, crossA);
                 Vector3.Normalize(crossB);
 
 
 
 
                 Debug.DrawRay(raycastHit.point, crossA * 100.0f, Color.red);
-                Debug.DrawRay(raycastHit.point, hitNomalDir * 100.0f, Color.blue);
+                Debug.DrawRay(raycastHit.point, hitNormalDir * 100.0f, Color.blue);
                 Debug.DrawRay(raycastHit.point, crossB * 100.0f, Color.green);
                 Debug.DrawRay(raycastHit.point, -crossA * 100.0f, Color.white);
 
@@ -99,7 +99,7 @@ public class RoundShadow : MonoBehaviour
                 // comes from the normal rotation alone.
                 crossA.y = 0;
 
-                transform.rotation = Quaternion.FromToRotation(Vector3.up, hitNomalDir) * Quaternion.FromToRotation(Vector3.right, crossA);
+                transform.rotation = Quaternion.FromToRotation(Vector3.up, hitNormalDir) * Quaternion.FromToRotation(Vector3.right, crossA);
 
 
 
