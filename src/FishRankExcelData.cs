@@ -249,9 +249,9 @@ public class StageGenerationRate
 	}
 
 	//ステージごとの確率を設定
-	public void SetConditionGenerationRate(List<ConditionGenerationRate> fishPointGenerationRate)
+	public void SetConditionGenerationRate(List<ConditionGenerationRate> conditionGenerationRate)
 	{
-		m_ConditionGenerationRate = fishPointGenerationRate.ToArray();
+		m_ConditionGenerationRate = conditionGenerationRate.ToArray();
 	}
 
 	public ConditionGenerationRate GetPointCondition(string name)
