@@ -62,7 +62,7 @@ public class FishingSceneTests : SceneTest
 
         Send("Player/PlayerModel", "StateWait", true);
         Assert.False(animator.GetBool("IsCast") || animator.GetBool("IsCastThrow"));
-        Assert.Empty(flags.Append("IsStandRitriave").Where(animator.GetBool));
+        Assert.DoesNotContain(flags.Append("IsStandRitriave"), animator.GetBool);
         Assert.Equal("Wait", animator.StateName);
         Assert.Equal(BassLure.CastPhase.Rest, lure.Phase);
     }
